@@ -1,0 +1,1 @@
+create table jobs(job_desc varchar(50), min_lvl tinyint, max_lvl tinyint);
